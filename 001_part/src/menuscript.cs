@@ -15,6 +15,11 @@ public class menuscript : MonoBehaviour {
 	/// </summary>
 	public static bool aimode,ispractice,ismachine;
 
+	/// <summary>
+	/// Read by the level's regen; nothing sets them.
+	/// </summary>
+	public static bool spare,strike;
+
 	public GameObject hud,playermode,nameselection1,nameselection2,controlmode,clubselection,Quit;
 
 	public InputField name1,name2,yourname;
@@ -455,13 +460,13 @@ public class menuscript : MonoBehaviour {
 
 	public void soundon(){
 		
-		PlayerPrefs.SetInt ("sound",1);
+		PlayerPrefs.SetInt ("sound",0);
 
 	}
 
 
 	public void soundoff(){
-		PlayerPrefs.SetInt ("sound",0);
+		PlayerPrefs.SetInt ("sound",1);
 	
 	}
 

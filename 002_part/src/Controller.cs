@@ -74,7 +74,7 @@ public class Controller : MonoBehaviour {
   int[] score2 = new int[12];
   int[] score11 = new int[12];
   int[] score22 = new int[12];
-  int[] tscore1 = new int[10];
+  int[] tscore1 = new int[12];
   int[] tscore2 = new int[10];
 
   public int wari1;
@@ -145,6 +145,21 @@ public class Controller : MonoBehaviour {
   public float _aiRangeValue;
   public float _namesRangeValue;
 
+/// <summary>
+/// A restart from the pause screen arrives with time stopped, and hideballbar and flick outlive a
+/// restart. The opponent throws first in each frame, so p1turn starts false.
+/// </summary>
+public virtual void Start() {
+  Time.timeScale = 1;
+  help_show = PlayerPrefs.GetInt("ft") != 1;
+  hideballbar = false;
+  flick = false;
+  pin = Instantiate(pin_pre, new Vector3(-804.5f, -105.56f + 150, 49.5f), Quaternion.identity) as GameObject;
+  pick_pins();
+  spawn_ball();
+  canplay = true;
+}
+
   public virtual void LateUpdate() {
   print("wari1 " + wari1);
 }
@@ -207,6 +222,20 @@ if(pin9 == null || pin9.GetComponent<Rigidbody>().velocity == Vector3.zero || pi
 if(pin10 == null || pin10.GetComponent<Rigidbody>().velocity == Vector3.zero || pin10.GetComponent<Rigidbody>().velocity.magnitude < 0.5f)
 {
 stopa = false;
+// A pin that has left its spot in the rack is down. The count is this frame's ball of whoever
+// threw, read before regen flips p1turn.
+remaining = 0;
+for (var i = 0; i < 10; i++)
+  if (pin.transform.GetChild(i).localPosition == pin_pre.transform.GetChild(i).localPosition)
+    remaining++;
+if (p1turn)
+  score1[wari1] = 10 - remaining;
+else
+  score2[wari2] = 10 - remaining;
+if (remaining == 0)
+  strike_show = true;
+else
+  pin_show = true;
 StartCoroutine(regen());
 }
 
@@ -460,6 +489,30 @@ public virtual IEnumerator stepo() {
 //........pin machine
 
 
+public virtual void spawn_ball() {
+     // Each ball pref that is 0 spawns a ball. When more than one is 0, the last one spawned is
+     // kept in the ball field.
+     if (PlayerPrefs.GetInt("softball") == 0)
+      ball = Instantiate(ball_pre, new Vector3(-807.6f, -106.7f + 150, -1285f), Quaternion.identity) as GameObject;
+      if (PlayerPrefs.GetInt("hardball") == 0)
+      ball = Instantiate(ball_pre, new Vector3(-800.7f, -106.7f + 150, -1285f), Quaternion.identity) as GameObject;
+      if (PlayerPrefs.GetInt("resinball") == 0)
+      ball = Instantiate(ball_pre, new Vector3(-803.2f, -106.7f + 150, -1285f), Quaternion.identity) as GameObject;
+}
+
+public virtual void pick_pins() {
+  pin1 = pin.transform.GetChild(0).gameObject;
+  pin2 = pin.transform.GetChild(1).gameObject;
+  pin3 = pin.transform.GetChild(2).gameObject;
+  pin4 = pin.transform.GetChild(3).gameObject;
+  pin5 = pin.transform.GetChild(4).gameObject;
+  pin6 = pin.transform.GetChild(5).gameObject;
+  pin7 = pin.transform.GetChild(6).gameObject;
+  pin8 = pin.transform.GetChild(7).gameObject;
+  pin9 = pin.transform.GetChild(8).gameObject;
+  pin10 = pin.transform.GetChild(9).gameObject;
+}
+
 public virtual void delaycam() {
   transform.position = new Vector3(-805, 95, -1180);
 }
@@ -481,14 +534,7 @@ public virtual IEnumerator regen() {
     if (!p1turn)
     {
       hideballbar = true;
-     // Each ball pref that is 0 spawns a ball. When more than one is 0, the last one spawned is
-     // kept in the ball field.
-     if (PlayerPrefs.GetInt("softball") == 0)
-      ball = Instantiate(ball_pre, new Vector3(-807.6f, -106.7f + 150, -1285f), Quaternion.identity) as GameObject;
-      if (PlayerPrefs.GetInt("hardball") == 0)
-      ball = Instantiate(ball_pre, new Vector3(-800.7f, -106.7f + 150, -1285f), Quaternion.identity) as GameObject;
-      if (PlayerPrefs.GetInt("resinball") == 0)
-      ball = Instantiate(ball_pre, new Vector3(-803.2f, -106.7f + 150, -1285f), Quaternion.identity) as GameObject;
+      spawn_ball();
     }
    if (p1turn)
    {
@@ -499,6 +545,9 @@ public virtual IEnumerator regen() {
     ball.GetComponent<Renderer>().material.mainTexture = tex2;
       if (PlayerPrefs.GetInt("blue") == 0)
     ball.GetComponent<Renderer>().material.mainTexture = tex3;
+     // The opponent has just thrown this ball down the lane: back to rest on its spot.
+     ball.transform.position = new Vector3(-803.2f, -106.7f + 150, -1285f);
+     ball.GetComponent<Rigidbody>().velocity = Vector3.zero;
    }
 
 
@@ -530,6 +579,8 @@ public virtual IEnumerator regen() {
 
   // The whole rack is rebuilt from one prefab at a fixed spot on the lane.
   pin = Instantiate(pin_pre, new Vector3(-804.5f, -105.56f + 150, 49.5f), Quaternion.identity) as GameObject;
+  pick_pins();
+  StartCoroutine(machine_move());
   if (p1turn)
     turn_turn = false;
   if (!p1turn)
@@ -562,11 +613,11 @@ public virtual IEnumerator regen() {
       print("spare");
     }
     tscore1[wari1] = score1[wari1] + score11[wari1];
-    // From the last frame onward, the game ends when that frame totals 10 or player 1 is behind.
-    // Otherwise both frame indexes move forward together.
+    // From the last frame onward, the game ends unless that frame totals 10 (a strike earns a bonus
+    // frame), and at once when player 1 is behind. Otherwise both frame indexes move forward together.
     if (wari1 >= 9)
     {
-      if (tscore1[wari1] == 10 || total1 < total2)
+      if (tscore1[wari1] != 10 || total1 < total2)
       {tscore1[9] = score1[9] + score11[9];
       score_calculator();
       wari1++;
@@ -588,14 +639,14 @@ public virtual IEnumerator regen() {
     }
   }
     remaining = 10;
-   // p1win is cleared only while player 1 is ahead and is set when player 1 is behind; when the
-   // totals are equal it keeps its previous value.
+   // p1win is cleared only while player 1 is ahead. It is set only once the game is over (only its
+   // end moves wari1 past wari2) with player 1 behind, and then regen does nothing more.
    if (total1 > total2 && p1turn)
    {
     print("inside");
     p1win = false;
    }
-   if (total1 < total2)
+   if (total1 < total2 && wari1 > wari2)
   {
     print("inside");
     p1win = true;
@@ -676,6 +727,7 @@ public virtual IEnumerator cam_wapis() {
   iTween.RotateTo(gameObject, new Vector3(5, 0, 0), 2);
   yield return new WaitForSeconds(1);
   canplay = true;
+  hideballbar = false;
 }
 
 public virtual IEnumerator machine_move() {
