@@ -11,8 +11,6 @@ namespace UnityEngine {
 	public class Object {
 		public string name { get; set; }
 
-		public override string ToString () { return name; }
-
 		// Copies a GameObject with its components and children into the running scene.
 		public static Object Instantiate (Object original, Vector3 position, Quaternion rotation) {
 			var copy = Copy ((GameObject)original);

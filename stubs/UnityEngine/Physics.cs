@@ -28,9 +28,7 @@ namespace UnityEngine {
 		public Vector3 size = Vector3.one;
 	}
 
-	public class Collision {
-		public GameObject gameObject;
-	}
+	public class Collision { }
 
 	static class Physics {
 		const int steps = 4;
@@ -78,8 +76,8 @@ namespace UnityEngine {
 			if (rb == null) ra.velocity = Vector3.zero;
 			else if (rb.velocity == Vector3.zero) rb.velocity = ra.velocity;
 			else if (ra.velocity == Vector3.zero) ra.velocity = rb.velocity;
-			foreach (var s in a.gameObject.components.OfType<MonoBehaviour> ().ToList ()) s.Call ("OnCollisionEnter", new Collision { gameObject = b.gameObject });
-			foreach (var s in b.gameObject.components.OfType<MonoBehaviour> ().ToList ()) s.Call ("OnCollisionEnter", new Collision { gameObject = a.gameObject });
+			foreach (var s in a.gameObject.components.OfType<MonoBehaviour> ().ToList ()) s.Call ("OnCollisionEnter", new Collision ());
+			foreach (var s in b.gameObject.components.OfType<MonoBehaviour> ().ToList ()) s.Call ("OnCollisionEnter", new Collision ());
 		}
 	}
 }
