@@ -40,7 +40,6 @@ namespace UnityEngine {
 	public struct Quaternion {
 		public Vector3 eulerAngles;
 		public static Quaternion identity { get { return new Quaternion (); } }
-		public static Quaternion Euler (Vector3 angles) { return new Quaternion { eulerAngles = angles }; }
 	}
 
 	// A move and a scale; the scripts turn nothing with it.

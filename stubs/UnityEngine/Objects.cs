@@ -15,7 +15,7 @@ namespace UnityEngine {
 		public static Object Instantiate (Object original, Vector3 position, Quaternion rotation) {
 			var copy = Copy ((GameObject)original);
 			copy.transform.position = position;
-			copy.transform.rotation = rotation;
+			copy.transform.eulerAngles = rotation.eulerAngles;
 			Engine.roots.Add (copy);
 			return copy;
 		}
@@ -103,11 +103,6 @@ namespace UnityEngine {
 		public Vector3 position {
 			get { return parentTransform == null ? localPosition : parentTransform.position + localPosition; }
 			set { localPosition = parentTransform == null ? value : value - parentTransform.position; }
-		}
-
-		public Quaternion rotation {
-			get { return Quaternion.Euler (eulerAngles); }
-			set { eulerAngles = value.eulerAngles; }
 		}
 
 		public Transform GetChild (int index) { return children[index]; }
