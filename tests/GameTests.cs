@@ -36,6 +36,8 @@ public class GameTests {
 		var shown = host.Run ("wait 1", "wait 1");
 		Assert.Matches ("\\[(gamewin|gamelose|gamedraw)\\] <mmenu> <restart>", shown);
 		Assert.Single (Regex.Matches (shown, "ShowHeyzappAmobStartapp"));
+		// Once the game is over nobody throws again.
+		Assert.DoesNotContain ("hitss", shown);
 		Assert.Contains ("scene level2", host.Do ("tap 291 442"));
 		Assert.Contains ("\"FRAME : 1\"", host.Do ("wait 0.1"));
 	}

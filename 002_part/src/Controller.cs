@@ -614,10 +614,11 @@ public virtual IEnumerator regen() {
     }
     tscore1[wari1] = score1[wari1] + score11[wari1];
     // From the last frame onward, the game ends unless that frame totals 10 (a strike earns a bonus
-    // frame), and at once when player 1 is behind. Otherwise both frame indexes move forward together.
+    // frame, two at most), and at once when player 1 is behind. Otherwise both frame indexes move
+    // forward together.
     if (wari1 >= 9)
     {
-      if (tscore1[wari1] != 10 || total1 < total2)
+      if (tscore1[wari1] != 10 || total1 < total2 || wari1 == 11)
       {tscore1[9] = score1[9] + score11[9];
       score_calculator();
       wari1++;
@@ -639,14 +640,14 @@ public virtual IEnumerator regen() {
     }
   }
     remaining = 10;
-   // p1win is cleared only while player 1 is ahead. It is set only once the game is over (only its
-   // end moves wari1 past wari2) with player 1 behind, and then regen does nothing more.
+   // p1win is cleared only while player 1 is ahead. It is set once the game is over (only its end
+   // moves wari1 past wari2), whoever leads, and then regen does nothing more and play stays off.
    if (total1 > total2 && p1turn)
    {
     print("inside");
     p1win = false;
    }
-   if (total1 < total2 && wari1 > wari2)
+   if (wari1 > wari2)
   {
     print("inside");
     p1win = true;
@@ -720,14 +721,14 @@ public virtual IEnumerator cam_move() {
 }
 
 /// <summary>
-/// Play is allowed again 1 s into the 2 s return move.
+/// Play and the ball bar come back 1 s into the 2 s return move, unless the game is over.
 /// </summary>
 public virtual IEnumerator cam_wapis() {
   iTween.MoveTo(gameObject, new Vector3(-817, 95, -1180), 2);
   iTween.RotateTo(gameObject, new Vector3(5, 0, 0), 2);
   yield return new WaitForSeconds(1);
-  canplay = true;
-  hideballbar = false;
+  canplay = !p1win;
+  hideballbar = p1win;
 }
 
 public virtual IEnumerator machine_move() {
