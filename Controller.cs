@@ -165,7 +165,6 @@ public virtual void Start() {
 }
 
 public virtual void Update() {
-  var yes = true;
 
 if (istween)
  GetComponent<SmoothFollow>().enabled = false;
@@ -200,7 +199,7 @@ else if (dist > 850 && !istween)
 
 // A touch only starts the one-second delay in stepo; the pin check below begins once that sets
 // stopa.
-if (touched == yes)    //.....................................................................................TOUCH
+if (touched)    //.....................................................................................TOUCH
 {
   touched = false;
   StartCoroutine(stepo());
@@ -755,7 +754,7 @@ public virtual void OnGUI() {
   float ry = Screen.height / native_height;
   GUI.matrix = Matrix4x4.TRS (new Vector3(0,0,0), Quaternion.identity, new Vector3(rx, ry, 1) );
 
-   if (isgo == true && !menuscript.aimode)
+   if (isgo && !menuscript.aimode)
   {
 
     GUI.DrawTexture(new Rect(0, 0, native_width, native_height), dark);
@@ -792,7 +791,7 @@ public virtual void OnGUI() {
       GUI.DrawTexture(new Rect(155, 179, 970, 442), gamewin);
       // OnGUI runs many times per frame, so isads limits the ad calls to once per game-over
       // screen.
-      if (isads == true)
+      if (isads)
       {
         if (PlayerPrefs.GetInt("Adds", 0) == 0)
         {
@@ -805,7 +804,7 @@ public virtual void OnGUI() {
     }
     if (total1 < total2)
       {
-        if (isads ==  true)
+        if (isads)
         {
           if (PlayerPrefs.GetInt("Adds", 0) == 0)
           {
@@ -820,7 +819,7 @@ public virtual void OnGUI() {
     if(total1 == total2)
     {
 
-      if (isads == true)
+      if (isads)
       {
         if (PlayerPrefs.GetInt("Adds", 0) == 0)
         {
@@ -849,7 +848,7 @@ public virtual void OnGUI() {
     }
   }
 
-  else if (isgp == true)
+  else if (isgp)
   {
     GUI.DrawTexture(new Rect(0, 0, native_width, native_height), dark);
     GUI.DrawTexture(new Rect(native_width / 2 - gamepaused.width / 2, native_height / 2 - gamepaused.height / 2 - 60, gamepaused.width, gamepaused.height), gamepaused);
@@ -885,8 +884,8 @@ public virtual void OnGUI() {
         if (help_show)
         {
           GUI.DrawTexture(new Rect(0, 0, native_width, native_height), dark);
-          GUI.DrawTexture(new Rect(0, 0, 1280, 800), help_bg);
-          if (GUI.Button(new Rect(0, 0, 1280, 800), string.Empty, ls))
+          GUI.DrawTexture(new Rect(0, 0, native_width, native_height), help_bg);
+          if (GUI.Button(new Rect(0, 0, native_width, native_height), string.Empty, ls))
           {
             help_show = false;
             PlayerPrefs.SetInt("ft", 1);
@@ -894,8 +893,8 @@ public virtual void OnGUI() {
         }
          if (show_score)
          {
-           GUI.DrawTexture(new Rect(0, 0, 1280, 800), dark);
-           if (GUI.Button(new Rect(0, 0, 1280, 800), string.Empty, ls))
+           GUI.DrawTexture(new Rect(0, 0, native_width, native_height), dark);
+           if (GUI.Button(new Rect(0, 0, native_width, native_height), string.Empty, ls))
            {
              show_score = false;
              Time.timeScale = 1;
@@ -947,12 +946,12 @@ public virtual void OnGUI() {
               if (p1turn)
              {
                GUI.DrawTexture(new Rect(0, 10, score_bg_left_wari.width, score_bg_left_wari.height), score_bg_left_wari);
-               GUI.DrawTexture(new Rect(1280 - score_bg_rite.width, 10, score_bg_rite.width, score_bg_rite.height), score_bg_rite);
+               GUI.DrawTexture(new Rect(native_width - score_bg_rite.width, 10, score_bg_rite.width, score_bg_rite.height), score_bg_rite);
              }
              else
              {
                GUI.DrawTexture(new Rect(0, 10, score_bg_left.width, score_bg_left.height), score_bg_left);
-               GUI.DrawTexture(new Rect(1280 - score_bg_rite_wari.width, 10, score_bg_rite_wari.width, score_bg_rite_wari.height), score_bg_rite_wari);
+               GUI.DrawTexture(new Rect(native_width - score_bg_rite_wari.width, 10, score_bg_rite_wari.width, score_bg_rite_wari.height), score_bg_rite_wari);
              }
 
 
@@ -977,9 +976,9 @@ public virtual void OnGUI() {
 
              GUI.DrawTexture(new Rect(640 - frame_bg.width / 2, 10, frame_bg.width, 70), frame_bg);
             if (p1turn)
-              GUI.Label(new Rect(0, 10, 1280, 70), "FRAME : " + (wari1 + 1), ls);
+              GUI.Label(new Rect(0, 10, native_width, 70), "FRAME : " + (wari1 + 1), ls);
             else
-              GUI.Label(new Rect(0, 10, 1280, 70), "FRAME : " + (wari2 + 1), ls);
+              GUI.Label(new Rect(0, 10, native_width, 70), "FRAME : " + (wari2 + 1), ls);
 
 
                // mango grows by half of deltaTime, so the badge reaches full size after about 2 s
@@ -1044,8 +1043,7 @@ public virtual void showballselectiondown() {
 /// Flips between the tween camera and the follow camera.
 /// </summary>
 public virtual void changecam() {
-  var yes = true;
-if (istween == yes)
+if (istween)
   istween = false;
 else if (!istween)
   istween = true;
