@@ -44,17 +44,17 @@ public class Controller : MonoBehaviour {
 
   public static bool hideballbar = false;
   bool closetilt = false;
-  bool turn_turn = false;
+  bool p1_threw = false;
   bool help_show = false;
   
   bool spare_show = false;
   bool strike_show = false;
   bool pin_show = false;
-  bool p1win = false;
+  bool game_ended = false;
   bool p1turn = false;
-  bool stopa = false;
-  bool isgo = false;
-  bool isgp = false;
+  bool check_pins = false;
+  bool show_gameover = false;
+  bool ispaused = false;
   bool show_score = false;
   bool canplay = false;
 
@@ -80,9 +80,9 @@ public class Controller : MonoBehaviour {
   public int wari1;
   public int wari2;
   public UnityScript.Lang.Array angle = new UnityScript.Lang.Array();
-  float mango = 0;
-  float h_variable;
-  float w_variable;
+  float badge_scale = 0;
+  float badge_height;
+  float badge_width;
   float time_call;
   float height;
   float power;
@@ -197,18 +197,18 @@ else if (dist > 850 && !istween)
  cam.GetComponent<Camera>().rect = new Rect(0.1f, 0.1f, 0.2f, 0.2f);}
 
 
-// A touch only starts the one-second delay in stepo; the pin check below begins once that sets
-// stopa.
+// A touch only starts the one-second delay in delay_pin_check; the pin check below begins once
+// that sets check_pins.
 if (touched)    //.....................................................................................TOUCH
 {
   touched = false;
-  StartCoroutine(stepo());
+  StartCoroutine(delay_pin_check());
 }
 
 
-// The next regen starts only when all ten pins are gone or slower than 0.5. Clearing stopa first
+// The next regen starts only when all ten pins are gone or slower than 0.5. Clearing check_pins first
 // means one settle starts exactly one regen.
-if (stopa)
+if (check_pins)
 if(pin1 == null || pin1.GetComponent<Rigidbody>().velocity == Vector3.zero || pin1.GetComponent<Rigidbody>().velocity.magnitude < 0.5f )
 if(pin2 == null || pin2.GetComponent<Rigidbody>().velocity == Vector3.zero || pin2.GetComponent<Rigidbody>().velocity.magnitude < 0.5f)
 if(pin3 == null || pin3.GetComponent<Rigidbody>().velocity == Vector3.zero || pin3.GetComponent<Rigidbody>().velocity.magnitude < 0.5f)
@@ -220,7 +220,7 @@ if(pin8 == null || pin8.GetComponent<Rigidbody>().velocity == Vector3.zero || pi
 if(pin9 == null || pin9.GetComponent<Rigidbody>().velocity == Vector3.zero || pin9.GetComponent<Rigidbody>().velocity.magnitude < 0.5f)
 if(pin10 == null || pin10.GetComponent<Rigidbody>().velocity == Vector3.zero || pin10.GetComponent<Rigidbody>().velocity.magnitude < 0.5f)
 {
-stopa = false;
+check_pins = false;
 // A pin that has left its spot in the rack is down. The count is this frame's ball of whoever
 // threw, read before regen flips p1turn.
 remaining = 0;
@@ -240,17 +240,17 @@ StartCoroutine(regen());
 
 // Escape toggles pause but does nothing once the game-over screen is up. Pausing stops time by
 // setting timeScale to 0.
-if (Input.GetKeyUp(KeyCode.Escape) && !isgo)
-{if (isgp)
+if (Input.GetKeyUp(KeyCode.Escape) && !show_gameover)
+{if (ispaused)
 {Time.timeScale = 1;
- isgp = false;}
- else if (!isgp)
+ ispaused = false;}
+ else if (!ispaused)
  {if (PlayerPrefs.GetInt("Adds", 0) == 0)
 {
 AdsManager.Instance.ShowHeyzappAmobStartapp();
 
 }               Time.timeScale = 0;
-                isgp = true;}
+                ispaused = true;}
 }
 
 
@@ -434,7 +434,7 @@ public virtual IEnumerator game_over() {
    GetComponent<AudioSource>().PlayOneShot(go_clap);
 
  yield return new WaitForSeconds(2);
- isgo = true;
+ show_gameover = true;
 }
 
 
@@ -480,9 +480,9 @@ public virtual void score_calculator() {
 
 //Machine
 
-public virtual IEnumerator stepo() {
+public virtual IEnumerator delay_pin_check() {
   yield return new WaitForSeconds(1);
-  stopa = true;
+  check_pins = true;
 }
 
 //........pin machine
@@ -518,17 +518,17 @@ public virtual void delaycam() {
 
 /// <summary>
 /// The 3 s wait lets the score settle before the turn passes. The lane then resets, the camera
-/// returns, and play resumes later from cam_wapis.
+/// returns, and play resumes later from cam_back.
 /// </summary>
 public virtual IEnumerator regen() {
   yield return new WaitForSeconds(3);
-  if (!p1win)
+  if (!game_ended)
   {
 
   // The turn is flipped first; everything below that reads p1turn refers to the next thrower.
   p1turn = !p1turn;
   Invoke("delaycam", 1.5f);
-  StartCoroutine(cam_wapis());
+  StartCoroutine(cam_back());
 
     if (!p1turn)
     {
@@ -581,9 +581,9 @@ public virtual IEnumerator regen() {
   pick_pins();
   StartCoroutine(machine_move());
   if (p1turn)
-    turn_turn = false;
+    p1_threw = false;
   if (!p1turn)
-    turn_turn = true;
+    p1_threw = true;
   show_score = true;
   // Time stays frozen on the score screen until it is dismissed.
   Time.timeScale = 0;
@@ -639,19 +639,19 @@ public virtual IEnumerator regen() {
     }
   }
     remaining = 10;
-   // p1win is cleared only while player 1 is ahead. It is set once the game is over (only its end
+   // game_ended is cleared only while player 1 is ahead. It is set once the game is over (only its end
    // moves wari1 past wari2), whoever leads, and then regen does nothing more and play stays off.
    if (total1 > total2 && p1turn)
    {
     print("inside");
-    p1win = false;
+    game_ended = false;
    }
    if (wari1 > wari2)
   {
     print("inside");
-    p1win = true;
+    game_ended = true;
   }
-  if (!p1win)
+  if (!game_ended)
   {
   if (menuscript.spare)
   {
@@ -722,12 +722,12 @@ public virtual IEnumerator cam_move() {
 /// <summary>
 /// Play and the ball bar come back 1 s into the 2 s return move, unless the game is over.
 /// </summary>
-public virtual IEnumerator cam_wapis() {
+public virtual IEnumerator cam_back() {
   iTween.MoveTo(gameObject, new Vector3(-817, 95, -1180), 2);
   iTween.RotateTo(gameObject, new Vector3(5, 0, 0), 2);
   yield return new WaitForSeconds(1);
-  canplay = !p1win;
-  hideballbar = p1win;
+  canplay = !game_ended;
+  hideballbar = game_ended;
 }
 
 public virtual IEnumerator machine_move() {
@@ -754,7 +754,7 @@ public virtual void OnGUI() {
   float ry = Screen.height / native_height;
   GUI.matrix = Matrix4x4.TRS (new Vector3(0,0,0), Quaternion.identity, new Vector3(rx, ry, 1) );
 
-   if (isgo && !menuscript.aimode)
+   if (show_gameover && !menuscript.aimode)
   {
 
     GUI.DrawTexture(new Rect(0, 0, native_width, native_height), dark);
@@ -783,7 +783,7 @@ public virtual void OnGUI() {
     }
   }
 
-  else if (isgo && menuscript.aimode)
+  else if (show_gameover && menuscript.aimode)
   {
     GUI.DrawTexture(new Rect(0, 0, native_width, native_height), dark);
     if (total1 > total2)
@@ -848,7 +848,7 @@ public virtual void OnGUI() {
     }
   }
 
-  else if (isgp)
+  else if (ispaused)
   {
     GUI.DrawTexture(new Rect(0, 0, native_width, native_height), dark);
     GUI.DrawTexture(new Rect(native_width / 2 - gamepaused.width / 2, native_height / 2 - gamepaused.height / 2 - 60, gamepaused.width, gamepaused.height), gamepaused);
@@ -872,7 +872,7 @@ public virtual void OnGUI() {
       AdsManager.Instance.NativeaSmalldestroy();
       if (PlayerPrefs.GetInt("sound") == 0)
       GetComponent<AudioSource>().PlayOneShot(hit_sound);
-       isgp = false;
+       ispaused = false;
        Time.timeScale = 1;
 
     }
@@ -898,10 +898,10 @@ public virtual void OnGUI() {
            {
              show_score = false;
              Time.timeScale = 1;
-             StartCoroutine(cam_wapis());
+             StartCoroutine(cam_back());
            }
            score_calculator();
-           if (turn_turn)
+           if (p1_threw)
            {
              GUI.DrawTexture(new Rect(160, 100, 960, 203), sc1_star);
              GUI.DrawTexture(new Rect(160, 426, 960, 203), sc2);
@@ -941,7 +941,7 @@ public virtual void OnGUI() {
              AdsManager.Instance.nativeaddsmallbuttomright();
             }
              Time.timeScale = 0;
-             isgp = true;
+             ispaused = true;
            }
               if (p1turn)
              {
@@ -981,18 +981,18 @@ public virtual void OnGUI() {
               GUI.Label(new Rect(0, 10, native_width, 70), "FRAME : " + (wari2 + 1), ls);
 
 
-               // mango grows by half of deltaTime, so the badge reaches full size after about 2 s
+               // badge_scale grows by half of deltaTime, so the badge reaches full size after about 2 s
                // and then hands over to the frozen score screen.
                if (spare_show)
                {
-                 mango += Time.deltaTime / 2;
-                 w_variable = Mathf.Lerp(0, spare.width, mango);
-                 h_variable = Mathf.Lerp(0, spare.height, mango);
-                 GUI.DrawTexture(new Rect(native_width/2-w_variable/2, native_height/2-h_variable/2, w_variable, h_variable), spare);
-                 if (w_variable == spare.width)
+                 badge_scale += Time.deltaTime / 2;
+                 badge_width = Mathf.Lerp(0, spare.width, badge_scale);
+                 badge_height = Mathf.Lerp(0, spare.height, badge_scale);
+                 GUI.DrawTexture(new Rect(native_width/2-badge_width/2, native_height/2-badge_height/2, badge_width, badge_height), spare);
+                 if (badge_width == spare.width)
                  {
                    spare_show = false;
-                   mango = 0;
+                   badge_scale = 0;
                    Time.timeScale = 0;
                    show_score = true;
                  }
@@ -1001,14 +1001,14 @@ public virtual void OnGUI() {
 
                else if (strike_show)
                {
-                 mango += Time.deltaTime / 2;
-                 w_variable = Mathf.Lerp(0, strike.width, mango);
-                 h_variable = Mathf.Lerp(0, strike.height, mango);
-                GUI.DrawTexture(new Rect(native_width/2-w_variable/2, native_height/2-h_variable/2, w_variable, h_variable), strike);
-                if (w_variable == strike.width)
+                 badge_scale += Time.deltaTime / 2;
+                 badge_width = Mathf.Lerp(0, strike.width, badge_scale);
+                 badge_height = Mathf.Lerp(0, strike.height, badge_scale);
+                GUI.DrawTexture(new Rect(native_width/2-badge_width/2, native_height/2-badge_height/2, badge_width, badge_height), strike);
+                if (badge_width == strike.width)
                 {
                   strike_show = false;
-                  mango = 0;
+                  badge_scale = 0;
                   Time.timeScale = 0;
                   show_score = true;
                 }
@@ -1017,16 +1017,16 @@ public virtual void OnGUI() {
 
               else if(pin_show)
               {
-                 mango += Time.deltaTime / 2;
+                 badge_scale += Time.deltaTime / 2;
                  // remaining must stay between 1 and 10 to keep the index inside pc. For example,
                  // 10 remaining shows pc[0].
-                 w_variable = Mathf.Lerp(0, pc[10-remaining].width, mango);
-                 h_variable = Mathf.Lerp(0, pc[10-remaining].height, mango);
-                GUI.DrawTexture(new Rect(native_width/2-w_variable/2, native_height/2-h_variable/2, w_variable, h_variable), pc[10-remaining]);
-                if (w_variable == pc[10-remaining].width)
+                 badge_width = Mathf.Lerp(0, pc[10-remaining].width, badge_scale);
+                 badge_height = Mathf.Lerp(0, pc[10-remaining].height, badge_scale);
+                GUI.DrawTexture(new Rect(native_width/2-badge_width/2, native_height/2-badge_height/2, badge_width, badge_height), pc[10-remaining]);
+                if (badge_width == pc[10-remaining].width)
                 {
                   pin_show = false;
-                  mango = 0;
+                  badge_scale = 0;
                   Time.timeScale = 0;
                   show_score = true;
                 }
